@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class LoadingMainScene : MonoBehaviour
+{
+    public string levelName;
+
+    public virtual void Start()
+    {
+        Load();
+    }
+
+    public virtual void Load()
+    {
+        // Loads only once the scene is fully streamed, that is, when progress equals 1.
+        if (Application.GetStreamProgressForLevel(levelName) == 1) UnityEngine.Application.LoadLevel(levelName);
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    //Constructor
+    public LoadingMainScene() : base()
+    {
+    }
+}
