@@ -26,6 +26,8 @@ public class RemoveAds : MonoBehaviour
 
     public virtual void MakePurchaseFromGooglePlay()
     {
+        // Asks Google Play billing to buy ad removal, and keeps a paid purchase so that it lasts.
+        if (GooglePlayBilling.Purchase(googleBillingKey, "remove_ads")) PlayerPrefs.SetInt("RemoveAds", 1);
     }
 
     public virtual void Main()

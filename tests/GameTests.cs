@@ -15,6 +15,7 @@ public class GameTests
     {
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
         Engine.quit = false;
+        GooglePlayBilling.paid = false;
         Host.Start();
     }
 
@@ -194,5 +195,18 @@ public class GameTests
         Assert.False(Engine.quit);
         Host.Command("wait 1");
         Assert.True(Engine.quit);
+    }
+
+    [Fact]
+    public void RemoveAdsSavesOnlyAPaidPurchaseOfItsButton()
+    {
+        Host.Command("");
+        Host.Command("tap 45 50");
+        Assert.Equal(0, PlayerPrefs.GetInt("RemoveAds"));
+        GooglePlayBilling.paid = true;
+        Host.Command("tap 5 5");
+        Assert.Equal(0, PlayerPrefs.GetInt("RemoveAds"));
+        Host.Command("tap 45 50");
+        Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));
     }
 }
