@@ -6,14 +6,15 @@ public class LoadingMainScene : MonoBehaviour
 {
     public string levelName;
 
-    public virtual void Start()
+    public virtual void Update()
     {
         Load();
     }
 
     public virtual void Load()
     {
-        // Loads only once the scene is fully streamed, that is, when progress equals 1.
+        // Loads once the scene is fully streamed, that is, when progress equals 1; Update asks each
+        // frame until then.
         if (Application.GetStreamProgressForLevel(levelName) == 1) UnityEngine.Application.LoadLevel(levelName);
     }
 

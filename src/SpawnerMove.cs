@@ -50,11 +50,11 @@ public class SpawnerMove : MonoBehaviour
     {
         // The target is drawn before the wait and applied after it. rangeA and rangeB are absolute
         // positions, not offsets.
-        randomDistance = UnityEngine.Random.Range(rangeA, rangeB);
+        float distance = randomDistance = UnityEngine.Random.Range(rangeA, rangeB);
         // moveTime counts in scaled seconds, so the spawner moves faster as timeScale grows.
         yield return new WaitForSeconds(moveTime);
         Vector3 position = transform.position;
-        position.x = randomDistance;
+        position.x = distance;
         transform.position = position;
         // Lets Update start the next move.
         instance = true;
@@ -63,10 +63,10 @@ public class SpawnerMove : MonoBehaviour
     public virtual IEnumerator MoveSpawnerY()
     {
         // Same rule as the x axis: the random absolute position is applied after moveTime.
-        randomDistance = UnityEngine.Random.Range(rangeA, rangeB);
+        float distance = randomDistance = UnityEngine.Random.Range(rangeA, rangeB);
         yield return new WaitForSeconds(moveTime);
         Vector3 position = transform.position;
-        position.y = randomDistance;
+        position.y = distance;
         transform.position = position;
         instance = true;
     }

@@ -48,6 +48,11 @@ public class GameTests
     public void LoadingOpensTheMenuAndPlayStartsARound()
     {
         Assert.Equal("Loading", Engine.level);
+        Action menu = Engine.levels["Menu"];
+        Engine.levels.Remove("Menu");
+        Host.Command("");
+        Assert.Equal("Loading", Engine.level);
+        Engine.levels["Menu"] = menu;
         Host.Command("");
         Assert.Equal("Menu", Engine.level);
         Host.Command("tap 45 100");
