@@ -49,8 +49,6 @@ public class CrossHair : MonoBehaviour
                     // x and y follow the raycast hit point, and z keeps its current value.
                     Vector3 position = myTransform.position;
                     position.x = rayCastHit.point.x;
-                    myTransform.position = position;
-                    position = myTransform.position;
                     // Adds the offset on y, so the crosshair sits that many units away from the
                     // touched point.
                     position.y = rayCastHit.point.y + yPositionOffSetForFinger;

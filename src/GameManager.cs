@@ -58,7 +58,6 @@ public class GameManager : MonoBehaviour
 
     public virtual IEnumerator Scoring()
     {
-        bool gameOverThis = true;
         if (!gameOver)
         {
             // Whole scaled seconds since the scene loaded. For example, 12.7 s plus 25 bonus
@@ -68,7 +67,7 @@ public class GameManager : MonoBehaviour
             scoreGameObj.text = string.Empty + currentScore;
         }
 
-        if (gameOver == gameOverThis)
+        if (gameOver)
         {
             // PlayerPrefs is written only when the record is beaten.
             if (highScore < currentScore)

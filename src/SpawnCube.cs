@@ -50,10 +50,9 @@ public class SpawnCube : MonoBehaviour
 
     public virtual void Update()
     {
-        bool instanceThis = true;
         // This flag lets only one spawn timer run at a time, and EnemyInstance sets it back when
         // done.
-        if (instance == instanceThis)
+        if (instance)
         {
             StartCoroutine(EnemyInstance());
             instance = false;
@@ -69,10 +68,10 @@ public class SpawnCube : MonoBehaviour
         // A bonus spawns only when the wait equals its configured second, and A is checked before
         // B and C. Any other wait spawns a cube.
         if (randomTime == bonusA)
-            instantiatedPrefab = Instantiate(spawnBonusA, transform.position, transform.rotation) as Transform;
-        else if (randomTime == bonusB) instantiatedPrefab = Instantiate(spawnBonusB, transform.position, transform.rotation) as Transform;
-        else if (randomTime == bonusC) instantiatedPrefab = Instantiate(spawnBonusC, transform.position, transform.rotation) as Transform;
-        else instantiatedPrefab = Instantiate(spawnCube, transform.position, transform.rotation) as Transform;
+            instantiatedPrefab = Instantiate(spawnBonusA, transform.position, transform.rotation);
+        else if (randomTime == bonusB) instantiatedPrefab = Instantiate(spawnBonusB, transform.position, transform.rotation);
+        else if (randomTime == bonusC) instantiatedPrefab = Instantiate(spawnBonusC, transform.position, transform.rotation);
+        else instantiatedPrefab = Instantiate(spawnCube, transform.position, transform.rotation);
         // Range gives 10 to 15 for x and y, and z stays at 1.
         scaleValue = UnityEngine.Random.Range(10, 16);
         instantiatedPrefab.transform.localScale = new Vector3(scaleValue, scaleValue, 1);

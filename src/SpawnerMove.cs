@@ -27,10 +27,9 @@ public class SpawnerMove : MonoBehaviour
 
     public virtual void Update()
     {
-        bool instanceThis = true;
         // With both x and y set to 1, both coroutines start in the same frame, and each moves its
         // own axis.
-        if (instance == instanceThis)
+        if (instance)
         {
             if (x == 1)
             {
