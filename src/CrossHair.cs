@@ -39,12 +39,12 @@ public class CrossHair : MonoBehaviour
         screenPos = mainCamera.WorldToScreenPoint(myTransform.position);
         // Every touch is raycast, but the crosshair moves only when exactly one finger is down and
         // that finger is moving.
-        for (var x = 0; x < Input.touchCount; x++)
+        for (var i = 0; i < Input.touchCount; i++)
         {
-            ray = UnityEngine.Camera.main.ScreenPointToRay(Input.GetTouch(x).position);
+            ray = UnityEngine.Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
             // The finger must be over a collider, and nothing moves once the round is over.
             if (Physics.Raycast(ray, out rayCastHit) && !GameManager.gameOver)
-                if (Input.GetTouch(x).phase == TouchPhase.Moved && Input.touchCount == 1)
+                if (Input.GetTouch(i).phase == TouchPhase.Moved && Input.touchCount == 1)
                 {
                     // x and y follow the raycast hit point, and z keeps its current value.
                     Vector3 position = myTransform.position;

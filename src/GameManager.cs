@@ -28,7 +28,7 @@ public class GameManager : MonoBehaviour
 
     public TextMesh highScoreGameObj;
 
-    private int speedGame;
+    private int nextSpeedUpTime;
 
     public string levelToLoad;
 
@@ -46,7 +46,7 @@ public class GameManager : MonoBehaviour
         highScoreGameObj.text = string.Empty + highScore;
         // Rounds start at double speed, and GameSpeed raises it from here.
         Time.timeScale = 2;
-        speedGame = speedBoost;
+        nextSpeedUpTime = speedBoost;
         gameOver = false;
     }
 
@@ -88,10 +88,10 @@ public class GameManager : MonoBehaviour
     {
         // Every speedBoost seconds timeScale grows by 0.5 unless powerBonus is set. For example,
         // with speedBoost 10 it reaches 2.5 at 10 s and 3.0 at 20 s.
-        if (!powerBonus && timeSeconds >= speedGame)
+        if (!powerBonus && timeSeconds >= nextSpeedUpTime)
         {
             Time.timeScale += 0.5f;
-            speedGame = timeSeconds + speedBoost;
+            nextSpeedUpTime = timeSeconds + speedBoost;
         }
     }
 

@@ -20,7 +20,7 @@ public class SpawnCube : MonoBehaviour
 
     private int scaleValue;
 
-    private bool instance;
+    private bool readyToSpawn;
 
     public float rangeA;
 
@@ -34,7 +34,7 @@ public class SpawnCube : MonoBehaviour
 
     public virtual void Start()
     {
-        instance = true;
+        readyToSpawn = true;
         // Range(1, 10) yields 1 to 9. The four even values give a 4-in-9 chance of an initial
         // cube.
         switch (UnityEngine.Random.Range(1, 10))
@@ -52,10 +52,10 @@ public class SpawnCube : MonoBehaviour
     {
         // This flag lets only one spawn timer run at a time, and EnemyInstance sets it back when
         // done.
-        if (instance)
+        if (readyToSpawn)
         {
             StartCoroutine(EnemyInstance());
-            instance = false;
+            readyToSpawn = false;
         }
     }
 
@@ -76,7 +76,7 @@ public class SpawnCube : MonoBehaviour
         scaleValue = UnityEngine.Random.Range(10, 16);
         instantiatedPrefab.transform.localScale = new Vector3(scaleValue, scaleValue, 1);
         // Re-arms Update so the next spawn cycle begins.
-        instance = true;
+        readyToSpawn = true;
     }
 
     public virtual void Main()

@@ -8,7 +8,7 @@ public class SpawnerMove : MonoBehaviour
 {
     public float randomDistance;
 
-    private bool instance;
+    private bool readyToMove;
 
     public int x;
 
@@ -22,25 +22,25 @@ public class SpawnerMove : MonoBehaviour
 
     public virtual void Start()
     {
-        instance = true;
+        readyToMove = true;
     }
 
     public virtual void Update()
     {
         // With both x and y set to 1, both coroutines start in the same frame, and each moves its
         // own axis.
-        if (instance)
+        if (readyToMove)
         {
             if (x == 1)
             {
                 StartCoroutine(MoveSpawnerX());
-                instance = false;
+                readyToMove = false;
             }
 
             if (y == 1)
             {
                 StartCoroutine(MoveSpawnerY());
-                instance = false;
+                readyToMove = false;
             }
         }
     }
@@ -56,7 +56,7 @@ public class SpawnerMove : MonoBehaviour
         position.x = distance;
         transform.position = position;
         // Lets Update start the next move.
-        instance = true;
+        readyToMove = true;
     }
 
     public virtual IEnumerator MoveSpawnerY()
@@ -67,7 +67,7 @@ public class SpawnerMove : MonoBehaviour
         Vector3 position = transform.position;
         position.y = distance;
         transform.position = position;
-        instance = true;
+        readyToMove = true;
     }
 
     public virtual void Main()
