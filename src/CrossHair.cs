@@ -41,7 +41,7 @@ public class CrossHair : MonoBehaviour
         // that finger is moving.
         for (var i = 0; i < Input.touchCount; i++)
         {
-            ray = UnityEngine.Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
+            ray = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
             // The finger must be over a collider, and nothing moves once the round is over.
             if (Physics.Raycast(ray, out rayCastHit) && !GameManager.gameOver)
                 if (Input.GetTouch(i).phase == TouchPhase.Moved && Input.touchCount == 1)

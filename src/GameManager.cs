@@ -80,7 +80,7 @@ public class GameManager : MonoBehaviour
             // The wait is measured in scaled seconds, so it ends sooner in real time while
             // timeScale is above 1.
             yield return new WaitForSeconds(0.8f);
-            UnityEngine.Application.LoadLevel(levelToLoad);
+            Application.LoadLevel(levelToLoad);
         }
     }
 

@@ -15,7 +15,7 @@ public class LoadingMainScene : MonoBehaviour
     {
         // Loads once the scene is fully streamed, that is, when progress equals 1; Update asks each
         // frame until then.
-        if (Application.GetStreamProgressForLevel(levelName) == 1) UnityEngine.Application.LoadLevel(levelName);
+        if (Application.GetStreamProgressForLevel(levelName) == 1) Application.LoadLevel(levelName);
     }
 
     public virtual void Main()

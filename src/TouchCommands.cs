@@ -78,19 +78,19 @@ public class TouchCommands : MonoBehaviour
     {
         // Scaled seconds, so the real delay depends on gameSpeedTime.
         yield return new WaitForSeconds(2);
-        UnityEngine.Application.LoadLevel(levelToLoadA);
+        Application.LoadLevel(levelToLoadA);
     }
 
     public virtual IEnumerator LoadLevelB()
     {
         yield return new WaitForSeconds(2);
-        UnityEngine.Application.LoadLevel(levelToLoadB);
+        Application.LoadLevel(levelToLoadB);
     }
 
     public virtual IEnumerator LoadLevelC()
     {
         yield return new WaitForSeconds(2);
-        UnityEngine.Application.LoadLevel(levelToLoadC);
+        Application.LoadLevel(levelToLoadC);
     }
 
     public virtual IEnumerator LoadLevelD()
